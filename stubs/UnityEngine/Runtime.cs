@@ -215,17 +215,26 @@ namespace UnityEngine
     // Settings kept as key=value lines in a file, so that they last to the next start.
     public static class PlayerPrefs
     {
-        public static string path = "playerprefs.txt";
+        static string file = "playerprefs.txt";
         static Dictionary<string, int> values;
-        static string readFrom;
+
+        // Setting the file reads the settings from it again.
+        public static string path
+        {
+            get => file;
+            set
+            {
+                file = value;
+                values = null;
+            }
+        }
 
         static Dictionary<string, int> Values
         {
             get
             {
-                if (values == null || readFrom != path)
+                if (values == null)
                 {
-                    readFrom = path;
                     values = File.Exists(path)
                         ? File.ReadAllLines(path).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1]))
                         : new Dictionary<string, int>();
