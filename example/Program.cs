@@ -20,7 +20,7 @@ public static class Host
         while (!Application.quitRequested && (line = Console.ReadLine()) != null)
         {
             Console.WriteLine("> " + line);
-            Console.Write(Do(line) ?? Show());
+            Console.Write(Do(line) + Show());
         }
         if (Application.quitRequested)
         {
@@ -36,8 +36,19 @@ public static class Host
         Engine.Step();
     }
 
-    // Carries out one input line; answers a message when the line is not understood.
+    // Carries out one input line; answers a message when it does nothing. A scene that it loads has started after it.
     public static string Do(string line)
+    {
+        Scene before = Scene.loaded;
+        string note = Carry(line);
+        if (Scene.loaded != before)
+        {
+            Engine.Step();
+        }
+        return note;
+    }
+
+    static string Carry(string line)
     {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         float[] numbers = words.Skip(1).Select(w => float.TryParse(w, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : float.NaN).ToArray();
@@ -50,8 +61,9 @@ public static class Host
                 {
                     return "no button named " + words[1] + "\n";
                 }
-                button.Click();
-                break;
+                bool clicked = false;
+                Engine.Step(() => clicked = button.Click());
+                return clicked ? null : words[1] + " cannot be clicked now\n";
             case "touch" when (numbers.Length == 2 || numbers.Length == 4) && !numbers.Any(float.IsNaN):
                 bool moved = Input.touchCount == numbers.Length / 2;
                 Input.touches = Enumerable.Range(0, numbers.Length / 2).Select(i => new Touch
@@ -121,7 +133,8 @@ public static class Host
             }
             text.Append('\n');
         }
-        string[] sounds = AudioSource.played.Where(s => !s.loop).Select(s => s.clip == null ? s.name : s.name + ":" + s.clip.name).ToArray();
+        string[] sounds = AudioSource.played.Where(s => !s.loop).Select(s => s.clip == null ? s.name : s.name + ":" + s.clip.name)
+            .GroupBy(s => s).Select(g => g.Count() == 1 ? g.Key : g.Key + " x" + g.Count()).ToArray();
         AudioSource.played.Clear();
         if (sounds.Length > 0)
         {

@@ -11,6 +11,7 @@ public static class Scenes
     {
         SceneManager.builders["start"] = BuildStart;
         SceneManager.builders["menu"] = BuildMenu;
+        SceneManager.builders["plane"] = BuildPlane;
     }
 
     static void BuildStart()
@@ -58,6 +59,123 @@ public static class Scenes
         }
         Make("Text", -0.6f, 0, menu.buttons[6].transform).AddComponent<Text>().text = "中文";
         Make("Text2", 0.6f, 0, menu.buttons[6].transform).AddComponent<Text>().text = "English";
+    }
+
+    static void BuildPlane()
+    {
+        GameObject host = Make("planeMain", 0, 0);
+        host.AddComponent<AudioSource>();
+        PlaneMain main = host.AddComponent<PlaneMain>();
+        GameUi ui = new GameUi(main.planeButtons);
+        (main.mainCamera, main.scoreL, main.scoreR, main.dead, main.start, main.end, main.setting, main.buttons) =
+            (ui.camera, ui.scoreL, ui.scoreR, ui.dead, ui.start, ui.end, ui.setting, ui.buttons);
+        main.backGround = Sprite("backGround", 0, 0);
+        PlayMusic(main.backGround);
+        main.backGround2 = Sprite("backGround2", 0, 7.2f);
+        GameObject blast = Prefab("blast");
+        blast.AddComponent<Blast>();
+        blast.AddComponent<BlastAnimation>();
+        GameObject bulletL = Prefab("bulletL", 0.2f, 0.4f);
+        bulletL.AddComponent<PlayerBuL>();
+        GameObject bulletR = Prefab("bulletR", 0.2f, 0.4f);
+        bulletR.AddComponent<PlayerBuR>();
+        main.playerL = Player("playerL", "shootPointL");
+        main.playerL.AddComponent<PlaneL>().pres = new[] { bulletL, blast };
+        main.playerR = Player("playerR", "shootPointR");
+        main.playerR.AddComponent<PlaneR>().pres = new[] { bulletR, blast };
+        GameObject enemyBullet = Prefab("enemyBullet", 0.2f, 0.3f);
+        enemyBullet.AddComponent<EnemyBullet>();
+        GameObject[] enemies = { Prefab("enemy1", 1.2f, 1), Prefab("enemy2", 1.2f, 1), Prefab("enemy3", 1.2f, 1), Prefab("enemy4", 1.2f, 1) };
+        enemies[0].AddComponent<Enemy1>().pres = new[] { enemyBullet, blast };
+        enemies[1].AddComponent<Enemy2>().pres = new[] { enemyBullet, blast };
+        enemies[2].AddComponent<Enemy3>().pres = new[] { enemyBullet, blast };
+        enemies[3].AddComponent<Enemy4>().pres = new[] { enemyBullet, blast };
+        foreach (GameObject enemy in enemies)
+        {
+            Make("enemyShoot", 0, -0.6f, enemy.transform);
+        }
+        main.planesPre = new[] { enemies[0], enemies[1], enemies[2], enemies[3], Prefab("blank1"), Prefab("blank2") };
+    }
+
+    static GameObject Player(string name, string shootPoint)
+    {
+        GameObject player = Sprite(name, 0, 0);
+        player.AddComponent<PolygonCollider2D>().size = new Vector2(0.8f, 0.8f);
+        player.AddComponent<AudioSource>();
+        Make(shootPoint, 0, 0.6f, player.transform);
+        return player;
+    }
+
+    // What every game's scene holds around the play: the camera, the scores, the dead mark, the pause
+    // button, and the start, end and settings panels with their buttons, each wired to the game's handler.
+    sealed class GameUi
+    {
+        public Camera camera = MakeCamera();
+        public GameObject scoreL = Label("scoreL", -3.2f, 3.2f), scoreR = Label("scoreR", 3.2f, 3.2f);
+        public GameObject dead = Panel("dead", -3.2f, 0), start = Panel("start", 0, 0), end = Panel("end", 0, 0), setting = Panel("setting", 0, 0);
+        public GameObject[] buttons;
+
+        public GameUi(Action<int> handler)
+        {
+            dead.SetActive(false);
+            end.SetActive(false);
+            setting.SetActive(false);
+            setting.transform.localScale = new Vector3(0.01f, 0.01f, 1);
+            Label("Text", 0, 1, end.transform);
+            Label("high", 0, 0.3f, end.transform);
+            MakeButton("pause", 0, 3.2f, null, "||", () => handler(1));
+            string[] names = { "restartEnd", "menuEnd", "resume", "restart", "music", "sound", "menu", "single", "two" };
+            GameObject[] panels = { end, end, setting, setting, setting, setting, setting, start, start };
+            float[] x = { -1, 1, 0, 0, 0, 0, 0, 0, 0 }, y = { -1, -1, 1.2f, 0.6f, 0, -0.6f, -1.2f, 0.5f, -0.5f };
+            int[] numbers = { 3, 6, 2, 3, 4, 5, 6, 7, 8 };
+            buttons = new GameObject[names.Length];
+            for (int i = 0; i < names.Length; i++)
+            {
+                int number = numbers[i];
+                buttons[i] = MakeButton(names[i], x[i], y[i], panels[i].transform, "", () => handler(number));
+            }
+        }
+    }
+
+    // Plays the part of the blast's animation, which calls Blast.hide when it ends, about half a second after the blast shows.
+    sealed class BlastAnimation : MonoBehaviour
+    {
+        float shown;
+
+        void Update()
+        {
+            shown += Time.deltaTime;
+            if (shown >= 0.5f)
+            {
+                shown = 0;
+                GetComponent<Blast>().hide();
+            }
+        }
+    }
+
+    // An asset that the scripts instantiate: blank art, and a collider of that size where one is given.
+    static GameObject Prefab(string name, float width = 0, float height = 0)
+    {
+        GameObject prefab = Sprite(name, 0, 0).MakePrefab();
+        if (width > 0)
+        {
+            prefab.AddComponent<Collider2D>().size = new Vector2(width, height);
+        }
+        return prefab;
+    }
+
+    static GameObject Sprite(string name, float x, float y, Transform parent = null)
+    {
+        GameObject o = Make(name, x, y, parent);
+        o.AddComponent<SpriteRenderer>();
+        return o;
+    }
+
+    static GameObject Label(string name, float x, float y, Transform parent = null)
+    {
+        GameObject o = Make(name, x, y, parent);
+        o.AddComponent<Text>();
+        return o;
     }
 
     static GameObject Make(string name, float x, float y, Transform parent = null)

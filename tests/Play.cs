@@ -1,8 +1,11 @@
 using System;
+using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Reflection.Emit;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -22,6 +25,7 @@ static class Play
         Input.touches = new Touch[0];
         AudioSource.played.Clear();
         Application.quitRequested = false;
+        UnityEngine.Random.InitState(7);
     }
 
     // Runs Record's static constructor again, as a new start of the program would.
@@ -38,5 +42,26 @@ static class Play
     {
         SceneManager.builders[name] = build;
         SceneManager.LoadScene(name);
+    }
+
+    // A game's scene opened from the menu, in that language (0 English, 1 Chinese).
+    public static void Open(string scene, int language = 0)
+    {
+        Fresh();
+        Record.setScore[1] = language;
+        Host.Start();
+        SceneManager.LoadScene(scene);
+        Engine.Step();
+    }
+
+    public static string Text(string name) => GameObject.Find(name).GetComponent<Text>().text;
+
+    public static GameObject[] Active(string name) => Scene.loaded.Objects().Where(o => o.name == name && o.activeInHierarchy).ToArray();
+
+    // A screen point, in pixels, as the host's touch line takes it.
+    public static string At(Vector3 world)
+    {
+        Vector3 p = Camera.main.WorldToScreenPoint(world);
+        return p.x.ToString(CultureInfo.InvariantCulture) + " " + p.y.ToString(CultureInfo.InvariantCulture);
     }
 }

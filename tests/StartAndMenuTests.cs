@@ -86,5 +86,18 @@ public class StartAndMenuTests
         Host.Do("wait 1");
         Host.Do("click exit");
         Assert.True(Application.quitRequested);
+
+        foreach ((string level, string scene) in new[] { ("plane", "plane") })
+        {
+            Play.Fresh(keepSettings: true);
+            Host.Start();
+            Host.Do("wait 1.6");
+            Host.Do("click " + level);
+            Assert.Equal("menu", Scene.loaded.name);
+            Host.Do("click start");
+            Host.Do("wait 1");
+            Host.Do("click " + level);
+            Assert.Equal(scene, Scene.loaded.name);
+        }
     }
 }

@@ -110,20 +110,23 @@ namespace UnityEngine
         internal static bool inFrame;
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
-        // One frame: Start on behaviours not yet started, Update, due coroutines, triggers, then a scene load if one was asked.
-        public static void Step()
+        // One frame: Start on behaviours not yet started, the player's input (a click), Update, due coroutines,
+        // triggers, then a scene load if one was asked.
+        public static void Step(Action input = null)
         {
             Scene scene = Scene.loaded;
             inFrame = true;
             frameCount++;
             Time.deltaTime = frameLength * Time.timeScale;
             Time.now += Time.deltaTime;
-            List<MonoBehaviour> behaviours = scene.Active<MonoBehaviour>().ToList();
+            // The newest first, as Unity's player tends to: enemies see their side's death before the game hides them.
+            List<MonoBehaviour> behaviours = scene.Active<MonoBehaviour>().Reverse().ToList();
             foreach (MonoBehaviour behaviour in behaviours.Where(b => !b.started && b.gameObject.activeInHierarchy))
             {
                 behaviour.started = true;
                 Call(behaviour, "Start");
             }
+            input?.Invoke();
             foreach (MonoBehaviour behaviour in behaviours.Where(b => b.gameObject.activeInHierarchy))
             {
                 Call(behaviour, "Update");
