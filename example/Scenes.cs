@@ -12,6 +12,7 @@ public static class Scenes
         SceneManager.builders["start"] = BuildStart;
         SceneManager.builders["menu"] = BuildMenu;
         SceneManager.builders["plane"] = BuildPlane;
+        SceneManager.builders["flyBird"] = BuildBird;
     }
 
     static void BuildStart()
@@ -95,6 +96,46 @@ public static class Scenes
             Make("enemyShoot", 0, -0.6f, enemy.transform);
         }
         main.planesPre = new[] { enemies[0], enemies[1], enemies[2], enemies[3], Prefab("blank1"), Prefab("blank2") };
+    }
+
+    static void BuildBird()
+    {
+        GameObject host = Make("birdMain", 0, 0);
+        host.AddComponent<AudioSource>();
+        birdMain main = host.AddComponent<birdMain>();
+        GameUi ui = new GameUi(main.pillarButtons);
+        (main.mainCamera, main.scoreL, main.scoreR, main.dead, main.start, main.end, main.setting, main.buttons) =
+            (ui.camera, ui.scoreL, ui.scoreR, ui.dead, ui.start, ui.end, ui.setting, ui.buttons);
+        main.backGround = Sprite("backGround", 0, 0);
+        PlayMusic(main.backGround);
+        main.backGround2 = Sprite("backGround2", 12.8f, 0);
+        // Scenery, with no collider: the floor strips, and the ceiling strips that two-player mode shows.
+        main.frontGround = Sprite("frontGround", 0, -2.85f);
+        main.frontGround2 = Sprite("frontGround2", 12.8f, -2.85f);
+        main.frontGroundU = Sprite("frontGroundU", 0, 2.85f);
+        main.frontGroundU2 = Sprite("frontGroundU2", 12.8f, 2.85f);
+        main.frontGroundU.SetActive(false);
+        main.frontGroundU2.SetActive(false);
+        main.birdL = Bird("birdL");
+        main.birdL.AddComponent<BirdL>();
+        main.birdR = Bird("birdR");
+        main.birdR.AddComponent<BirdR>();
+        // A pillar: an upper and a lower pipe around a gap of 2.2 units that the bird (0.5) flies through.
+        main.prefs = Prefab("pillar");
+        main.prefs.AddComponent<Pillar>();
+        main.prefs.AddComponent<AudioSource>();
+        foreach ((string name, float y) in new[] { ("pipeU", 5.1f), ("pipeD", -5.1f) })
+        {
+            Sprite(name, 0, y, main.prefs.transform).AddComponent<Collider2D>().size = new Vector2(0.8f, 8);
+        }
+    }
+
+    static GameObject Bird(string name)
+    {
+        GameObject bird = Sprite(name, 0, 0);
+        bird.AddComponent<Collider2D>().size = new Vector2(0.5f, 0.5f);
+        bird.AddComponent<AudioSource>();
+        return bird;
     }
 
     static GameObject Player(string name, string shootPoint)

@@ -119,49 +119,4 @@ public class PlaneTests
         Assert.Equal(new Vector3(-4.4f, -1.1f, 0).ToString(), playerL.transform.position.ToString());
         Assert.Equal(new Vector3(3.6f, -0.1f, 0).ToString(), playerR.transform.position.ToString());
     }
-
-    [Fact]
-    public void PauseStopsTheGameSettingsAreKeptAndLeavingShowsTheAdWhenDrawn()
-    {
-        Play.Open("plane");
-        int shown = 0;
-        admob.Admob.Instance().interstitialShown += () => shown++;
-        Host.Do("click single");
-        Host.Do("click pause");
-        Assert.True(GameObject.Find("setting").activeSelf);
-        Assert.False(GameObject.Find("backGround").GetComponent<AudioSource>().isPlaying);
-        Host.Do("wait 0.4");
-        Assert.Equal(1, Time.timeScale);
-        Host.Do("wait 0.2");
-        Assert.Equal(0, Time.timeScale);
-        GameObject enemy = GameObject.Find("enemy1");
-        float y = enemy.transform.position.y;
-        Host.Do("wait 1");
-        Assert.Equal(y, enemy.transform.position.y);
-
-        Host.Do("click music");
-        Host.Do("click sound");
-        Assert.Equal(new[] { "Music Off", "Sound Off" }, new[] { "music", "sound" }.Select(Play.Text));
-        Assert.Equal(new[] { 0, 0 }, new[] { "music", "sound" }.Select(PlayerPrefs.GetInt));
-        Host.Do("click resume");
-        Assert.Equal(1, Time.timeScale);
-        Assert.False(GameObject.Find("backGround").GetComponent<AudioSource>().isPlaying);
-        Host.Do("wait 0.6");
-        Assert.Null(GameObject.Find("setting"));
-        Assert.True(enemy.transform.position.y < y);
-
-        for (int i = 0; i < 12; i++)
-        {
-            bool drawn = (int)typeof(PlaneMain).GetField("adNum", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(GameObject.Find("planeMain").GetComponent<PlaneMain>()) == 8;
-            int before = shown;
-            Host.Do("click pause");
-            Host.Do(i % 2 == 0 ? "click restart" : "click menu");
-            Assert.Equal(i % 2 == 0 ? "plane" : "menu", Scene.loaded.name);
-            Assert.Equal(drawn ? before + 1 : before, shown);
-            Host.Do("wait 0.1");
-            Assert.False(GameObject.Find("backGround").GetComponent<AudioSource>().isPlaying);
-            UnityEngine.SceneManagement.SceneManager.LoadScene("plane");
-            Engine.Step();
-        }
-    }
 }

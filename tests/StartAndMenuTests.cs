@@ -87,7 +87,7 @@ public class StartAndMenuTests
         Host.Do("click exit");
         Assert.True(Application.quitRequested);
 
-        foreach ((string level, string scene) in new[] { ("plane", "plane") })
+        foreach ((string level, string scene) in new[] { ("plane", "plane"), ("bird", "flyBird") })
         {
             Play.Fresh(keepSettings: true);
             Host.Start();
