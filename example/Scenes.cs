@@ -13,6 +13,7 @@ public static class Scenes
         SceneManager.builders["menu"] = BuildMenu;
         SceneManager.builders["plane"] = BuildPlane;
         SceneManager.builders["flyBird"] = BuildBird;
+        SceneManager.builders["earth"] = BuildEarth;
     }
 
     static void BuildStart()
@@ -128,6 +129,29 @@ public static class Scenes
         {
             Sprite(name, 0, y, main.prefs.transform).AddComponent<Collider2D>().size = new Vector2(0.8f, 8);
         }
+    }
+
+    static void BuildEarth()
+    {
+        GameObject host = Make("earthMain", 0, 0);
+        host.AddComponent<AudioSource>();
+        EarthMain main = host.AddComponent<EarthMain>();
+        GameUi ui = new GameUi(main.pillarButtons);
+        (main.mainCamera, main.scoreL, main.scoreR, main.dead, main.start, main.end, main.setting, main.buttons) =
+            (ui.camera, ui.scoreL, ui.scoreR, ui.dead, ui.start, ui.end, ui.setting, ui.buttons);
+        main.backGroundL = Sprite("backGroundL", -3.2f, 0);
+        PlayMusic(main.backGroundL);
+        main.backGroundR = Sprite("backGroundR", 3.2f, 0);
+        main.earthL = Sprite("earthL", -3.2f, 0);
+        main.earthL.AddComponent<Collider2D>().size = new Vector2(1.2f, 1.2f);
+        main.earthL.AddComponent<EarthL>();
+        main.earthR = Sprite("earthR", 3.2f, 0);
+        main.earthR.AddComponent<Collider2D>().size = new Vector2(1.2f, 1.2f);
+        main.earthR.AddComponent<EarthR>();
+        main.prefs = Prefab("fireball");
+        main.prefs.AddComponent<Fireball>();
+        main.prefs.AddComponent<PolygonCollider2D>().size = new Vector2(0.4f, 0.4f);
+        main.prefs.AddComponent<AudioSource>();
     }
 
     static GameObject Bird(string name)

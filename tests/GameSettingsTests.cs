@@ -9,6 +9,7 @@ public class GameSettingsTests
     [Theory]
     [InlineData("plane", "backGround")]
     [InlineData("flyBird", "backGround")]
+    [InlineData("earth", "backGroundL")]
     public void PauseStopsTheGameSettingsAreKeptAndLeavingShowsTheAdWhenDrawn(string scene, string musicObject)
     {
         Play.Open(scene);

@@ -184,6 +184,7 @@ public class EarthMain : MonoBehaviour
                                 Record.setScore[4] = Record.setScore[4] + 10;
                             }
                         }
+                    }
                         if (!isLockR)
                         {
                             for (byte i = 0; i < isFinishR; i++)
@@ -198,7 +199,6 @@ public class EarthMain : MonoBehaviour
                                 }
                             }
                         }
-                    }
                 }
                 else if (isLR == 1)
                 {
