@@ -97,7 +97,8 @@ public static class Host
             SpriteRenderer sprite = o.GetComponent<SpriteRenderer>();
             Image image = o.GetComponent<Image>();
             Text label = o.GetComponent<Text>();
-            if (sprite == null && image == null && label == null && o.GetComponent<Collider2D>() == null)
+            Scrollbar bar = o.GetComponent<Scrollbar>();
+            if (sprite == null && image == null && label == null && bar == null && o.GetComponent<Collider2D>() == null)
             {
                 continue;
             }
@@ -122,6 +123,10 @@ public static class Host
             if (sprite?.sprite != null)
             {
                 text.Append(" sprite " + sprite.sprite.name);
+            }
+            if (bar != null)
+            {
+                text.Append($" bar {bar.size:0.00}");
             }
             if (label != null)
             {

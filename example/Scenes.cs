@@ -14,6 +14,7 @@ public static class Scenes
         SceneManager.builders["plane"] = BuildPlane;
         SceneManager.builders["flyBird"] = BuildBird;
         SceneManager.builders["earth"] = BuildEarth;
+        SceneManager.builders["music"] = BuildArrow;
     }
 
     static void BuildStart()
@@ -152,6 +153,43 @@ public static class Scenes
         main.prefs.AddComponent<Fireball>();
         main.prefs.AddComponent<PolygonCollider2D>().size = new Vector2(0.4f, 0.4f);
         main.prefs.AddComponent<AudioSource>();
+    }
+
+    static void BuildArrow()
+    {
+        GameObject host = Make("musicMain", 0, 0);
+        host.AddComponent<AudioSource>();
+        MusicMain main = host.AddComponent<MusicMain>();
+        GameUi ui = new GameUi(main.arrowButtons);
+        (main.mainCamera, main.scoreL, main.scoreR, main.dead, main.start, main.end, main.setting, main.buttons) =
+            (ui.camera, ui.scoreL, ui.scoreR, ui.dead, ui.start, ui.end, ui.setting, ui.buttons);
+        main.backGround = Sprite("backGround", 0, 0);
+        PlayMusic(main.backGround);
+        main.clips = new[] { new AudioClip("press"), new AudioClip("success") };
+        main.aL = Make("aL", 0, 0);
+        main.aR = Make("aR", 0, 0);
+        main.arrowL = new GameObject[4];
+        main.arrowR = new GameObject[4];
+        for (int i = 0; i < 4; i++)
+        {
+            main.arrowL[i] = Sprite("arrowL", -1.2f + 0.8f * i, 0, main.aL.transform);
+            main.arrowR[i] = Sprite("arrowR", -1.2f + 0.8f * i, 0, main.aR.transform);
+        }
+        main.timeL = Panel("timeL", -3.2f, 2.6f);
+        main.timeL.AddComponent<Scrollbar>();
+        main.timeR = Panel("timeR", 3.2f, 2.6f);
+        main.timeR.AddComponent<Scrollbar>();
+        // The arrow pads: up, down, left and right, for arrows 0 to 3.
+        main.fangL = Make("fangL", -3.2f, -2);
+        Transform fangR = Make("fangR", 3.2f, -2).transform;
+        string[] pads = { "up", "down", "left", "right" }, marks = { "↑", "↓", "←", "→" };
+        float[] x = { 0, 0, -0.8f, 0.8f }, y = { 0.6f, -0.6f, 0, 0 };
+        for (int i = 0; i < 4; i++)
+        {
+            int number = i;
+            MakeButton(pads[i] + "L", x[i], y[i], main.fangL.transform, marks[i], () => main.arButtonL(number));
+            MakeButton(pads[i] + "R", x[i], y[i], fangR, marks[i], () => main.arButtonR(number));
+        }
     }
 
     static GameObject Bird(string name)

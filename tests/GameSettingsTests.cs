@@ -10,6 +10,7 @@ public class GameSettingsTests
     [InlineData("plane", "backGround")]
     [InlineData("flyBird", "backGround")]
     [InlineData("earth", "backGroundL")]
+    [InlineData("music", "backGround")]
     public void PauseStopsTheGameSettingsAreKeptAndLeavingShowsTheAdWhenDrawn(string scene, string musicObject)
     {
         Play.Open(scene);

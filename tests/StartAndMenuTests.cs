@@ -87,7 +87,7 @@ public class StartAndMenuTests
         Host.Do("click exit");
         Assert.True(Application.quitRequested);
 
-        foreach ((string level, string scene) in new[] { ("plane", "plane"), ("bird", "flyBird"), ("earth", "earth") })
+        foreach ((string level, string scene) in new[] { ("plane", "plane"), ("bird", "flyBird"), ("earth", "earth"), ("arrow", "music") })
         {
             Play.Fresh(keepSettings: true);
             Host.Start();
