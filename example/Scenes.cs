@@ -19,14 +19,10 @@ public static class Scenes
 
     static void BuildStart()
     {
-        GameObject host = Make("startScene", 0, 0);
-        host.AddComponent<AudioSource>();
-        StartScene start = host.AddComponent<StartScene>();
+        StartScene start = Script<StartScene>("startScene");
         start.mainCamera = MakeCamera();
-        start.logo = Make("logo", 0, 0.6f);
-        start.logo.AddComponent<Image>();
-        start.sign = Make("sign", 0, -2.6f);
-        start.sign.AddComponent<Image>();
+        start.logo = Panel("logo", 0, 0.6f);
+        start.sign = Panel("sign", 0, -2.6f);
         start.chinaB = MakeButton("chinaB", 0, -4.6f, null, "中文", () => start.languageButton(1)).GetComponent<Button>();
         start.englishB = MakeButton("englishB", 0, -4.6f, null, "English", () => start.languageButton(0)).GetComponent<Button>();
         start.chinaB.interactable = false;
@@ -35,15 +31,11 @@ public static class Scenes
 
     static void BuildMenu()
     {
-        GameObject host = Make("menu", 0, 0);
-        host.AddComponent<AudioSource>();
-        Menu menu = host.AddComponent<Menu>();
+        Menu menu = Script<Menu>("menu");
         menu.mainCamera = MakeCamera();
-        menu.backGround = Make("backGround", 0, 0);
-        menu.backGround.AddComponent<SpriteRenderer>();
+        menu.backGround = Sprite("backGround", 0, 0);
         PlayMusic(menu.backGround);
-        menu.gameName = Make("gameName", 0, 2.2f);
-        menu.gameName.AddComponent<SpriteRenderer>();
+        menu.gameName = Sprite("gameName", 0, 2.2f);
         menu.spriteC = new Sprite("gameNameChinese");
         menu.spriteE = new Sprite("gameNameEnglish");
         menu.ac = new[] { new AudioClip("click"), new AudioClip("back") };
@@ -66,9 +58,7 @@ public static class Scenes
 
     static void BuildPlane()
     {
-        GameObject host = Make("planeMain", 0, 0);
-        host.AddComponent<AudioSource>();
-        PlaneMain main = host.AddComponent<PlaneMain>();
+        PlaneMain main = Script<PlaneMain>("planeMain");
         GameUi ui = new GameUi(main.planeButtons);
         (main.mainCamera, main.scoreL, main.scoreR, main.dead, main.start, main.end, main.setting, main.buttons) =
             (ui.camera, ui.scoreL, ui.scoreR, ui.dead, ui.start, ui.end, ui.setting, ui.buttons);
@@ -102,9 +92,7 @@ public static class Scenes
 
     static void BuildBird()
     {
-        GameObject host = Make("birdMain", 0, 0);
-        host.AddComponent<AudioSource>();
-        birdMain main = host.AddComponent<birdMain>();
+        birdMain main = Script<birdMain>("birdMain");
         GameUi ui = new GameUi(main.pillarButtons);
         (main.mainCamera, main.scoreL, main.scoreR, main.dead, main.start, main.end, main.setting, main.buttons) =
             (ui.camera, ui.scoreL, ui.scoreR, ui.dead, ui.start, ui.end, ui.setting, ui.buttons);
@@ -134,9 +122,7 @@ public static class Scenes
 
     static void BuildEarth()
     {
-        GameObject host = Make("earthMain", 0, 0);
-        host.AddComponent<AudioSource>();
-        EarthMain main = host.AddComponent<EarthMain>();
+        EarthMain main = Script<EarthMain>("earthMain");
         GameUi ui = new GameUi(main.pillarButtons);
         (main.mainCamera, main.scoreL, main.scoreR, main.dead, main.start, main.end, main.setting, main.buttons) =
             (ui.camera, ui.scoreL, ui.scoreR, ui.dead, ui.start, ui.end, ui.setting, ui.buttons);
@@ -157,9 +143,7 @@ public static class Scenes
 
     static void BuildArrow()
     {
-        GameObject host = Make("musicMain", 0, 0);
-        host.AddComponent<AudioSource>();
-        MusicMain main = host.AddComponent<MusicMain>();
+        MusicMain main = Script<MusicMain>("musicMain");
         GameUi ui = new GameUi(main.arrowButtons);
         (main.mainCamera, main.scoreL, main.scoreR, main.dead, main.start, main.end, main.setting, main.buttons) =
             (ui.camera, ui.scoreL, ui.scoreR, ui.dead, ui.start, ui.end, ui.setting, ui.buttons);
@@ -281,6 +265,14 @@ public static class Scenes
         return o;
     }
 
+    // The object that holds a scene's script, with the AudioSource of its click sound.
+    static T Script<T>(string name) where T : MonoBehaviour, new()
+    {
+        GameObject host = Make(name, 0, 0);
+        host.AddComponent<AudioSource>();
+        return host.AddComponent<T>();
+    }
+
     static GameObject Make(string name, float x, float y, Transform parent = null)
     {
         GameObject o = new GameObject(name);
@@ -299,9 +291,9 @@ public static class Scenes
         return camera;
     }
 
-    static GameObject Panel(string name, float x, float y, Transform parent = null)
+    static GameObject Panel(string name, float x, float y)
     {
-        GameObject panel = Make(name, x, y, parent);
+        GameObject panel = Make(name, x, y);
         panel.AddComponent<Image>();
         return panel;
     }
