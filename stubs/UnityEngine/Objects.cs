@@ -133,7 +133,6 @@ namespace UnityEngine
         public Vector3 localScale = new Vector3(1, 1, 1);
 
         public Transform parent { get; private set; }
-        public IReadOnlyList<Transform> Children => children;
 
         // Puts this object under parent, keeping its local position, rotation and scale.
         public void SetParent(Transform newParent)
