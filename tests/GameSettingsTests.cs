@@ -36,6 +36,22 @@ public class GameSettingsTests
         Host.Do("wait 0.6");
         Assert.Null(GameObject.Find("setting"));
 
+        // A press within the half second that the panel takes wins over the one before it.
+        Host.Do("click pause");
+        Host.Do("wait 0.2");
+        Host.Do("click resume");
+        Host.Do("wait 0.6");
+        Assert.Equal(1, Time.timeScale);
+        Assert.Null(GameObject.Find("setting"));
+        Host.Do("click pause");
+        Host.Do("wait 0.6");
+        Host.Do("click resume");
+        Host.Do("wait 0.2");
+        Host.Do("click pause");
+        Host.Do("wait 0.6");
+        Assert.Equal(0, Time.timeScale);
+        Assert.True(GameObject.Find("setting").activeSelf);
+
         for (int i = 0; i < 12; i++)
         {
             MonoBehaviour main = Scene.loaded.Active<MonoBehaviour>().First(b => b.GetType().GetField("adNum", BindingFlags.NonPublic | BindingFlags.Instance) != null);

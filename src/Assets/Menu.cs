@@ -71,7 +71,10 @@ public class Menu : MonoBehaviour {
 	}
     public void allButton(int num)
     {
-        transform.GetComponent<AudioSource>().Play();
+        if (Record.setScore[3] == 1)
+        {
+            transform.GetComponent<AudioSource>().Play();
+        }
         switch (num)
         {
             case 1:

@@ -59,7 +59,10 @@ public class StartScene : MonoBehaviour {
 	}
     public void languageButton(int num)
     {
-        transform.GetComponent<AudioSource>().Play();
+        if (Record.setScore[3] == 1)
+        {
+            transform.GetComponent<AudioSource>().Play();
+        }
 
         if (num==1)
         {

@@ -115,7 +115,9 @@ namespace UnityEngine
         internal bool started;
 
         // Runs the coroutine at once up to its first yield; the engine resumes it when its wait is over.
-        public void StartCoroutine(IEnumerator routine) => Scene.loaded.StartCoroutine(this, routine);
+        public Coroutine StartCoroutine(IEnumerator routine) => Scene.loaded.StartCoroutine(this, routine);
+
+        public void StopCoroutine(Coroutine routine) => Scene.loaded.StopCoroutine(routine);
 
         internal override Component CopyTo(GameObject owner)
         {

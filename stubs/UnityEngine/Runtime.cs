@@ -15,7 +15,7 @@ namespace UnityEngine
         public static Scene loaded;
         public readonly string name;
         internal readonly List<GameObject> roots = new List<GameObject>();
-        readonly List<Routine> routines = new List<Routine>();
+        readonly List<Coroutine> routines = new List<Coroutine>();
         HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 
         public Scene(string name)
@@ -32,19 +32,22 @@ namespace UnityEngine
         public IEnumerable<T> Active<T>() where T : class =>
             Objects().Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<T>());
 
-        internal void StartCoroutine(MonoBehaviour owner, IEnumerator body)
+        internal Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator body)
         {
-            Routine routine = new Routine { owner = owner, body = body };
+            Coroutine routine = new Coroutine { owner = owner, body = body };
             routines.Add(routine);
             Advance(routine);
+            return routine;
         }
+
+        internal void StopCoroutine(Coroutine routine) => routines.Remove(routine);
 
         internal void StopCoroutines(GameObject root) =>
             routines.RemoveAll(r => r.owner.transform == root.transform || IsUnder(r.owner.transform, root.transform));
 
         static bool IsUnder(Transform t, Transform root) => t.parent != null && (t.parent == root || IsUnder(t.parent, root));
 
-        void Advance(Routine routine)
+        void Advance(Coroutine routine)
         {
             if (!routine.body.MoveNext())
             {
@@ -58,7 +61,7 @@ namespace UnityEngine
 
         internal void RunCoroutines()
         {
-            foreach (Routine routine in routines.ToList())
+            foreach (Coroutine routine in routines.ToList())
             {
                 if (routines.Contains(routine) && routine.frame < Engine.frameCount && Time.now >= routine.resumeAt)
                 {
@@ -92,14 +95,15 @@ namespace UnityEngine
             }
             touching = now;
         }
+    }
 
-        class Routine
-        {
-            public MonoBehaviour owner;
-            public IEnumerator body;
-            public double resumeAt;
-            public int frame;
-        }
+    // A running coroutine, as StartCoroutine hands it back for StopCoroutine.
+    public sealed class Coroutine
+    {
+        internal MonoBehaviour owner;
+        internal IEnumerator body;
+        internal double resumeAt;
+        internal int frame;
     }
 
     // The stand-in's player loop, driven by the host one frame at a time.

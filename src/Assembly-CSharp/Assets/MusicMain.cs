@@ -16,6 +16,7 @@ public class MusicMain : MonoBehaviour
     private int adNum;
     private Vector3 temp;
     private Admob ad;
+    private Coroutine uiWait;
 
     public Camera mainCamera;
     public GameObject backGround;
@@ -382,14 +383,21 @@ public class MusicMain : MonoBehaviour
     public void arrowButtons(int index)
     {
         transform.GetComponent<AudioSource>().clip = clips[0];
-        transform.GetComponent<AudioSource>().Play();
+        if (Record.setScore[3] == 1)
+        {
+            transform.GetComponent<AudioSource>().Play();
+        }
         switch (index)
         {
             case 1:
                 setting.SetActive(true);
                 iTween.ScaleTo(setting, new Vector3(1f, 1f, 1f), 0.5f);
                 backGround.GetComponent<AudioSource>().Pause();
-                StartCoroutine(UIwait(2));
+                if (uiWait != null)
+                {
+                    StopCoroutine(uiWait);
+                }
+                uiWait = StartCoroutine(UIwait(2));
                 break;
             case 2:
                 Time.timeScale = 1f;
@@ -398,7 +406,8 @@ public class MusicMain : MonoBehaviour
                     backGround.GetComponent<AudioSource>().Play();
                 }
                 iTween.ScaleTo(setting, new Vector3(0.01f, 0.01f, 1f), 0.5f);
-                StartCoroutine(UIwait(1));
+                StopCoroutine(uiWait);
+                uiWait = StartCoroutine(UIwait(1));
                 break;
             case 3:
                 Time.timeScale = 1f;
@@ -495,7 +504,10 @@ public class MusicMain : MonoBehaviour
     public void arButtonL(int num)
     {
         transform.GetComponent<AudioSource>().clip = clips[0];
-        transform.GetComponent<AudioSource>().Play();
+        if (Record.setScore[3] == 1)
+        {
+            transform.GetComponent<AudioSource>().Play();
+        }
         arrowCountL += 1;
         arrowL[arrowCountL].GetComponent<SpriteRenderer>().color = new Color32(150, 150, 150, 255);
         if (arrowNumL[arrowCountL] == num)
@@ -509,7 +521,10 @@ public class MusicMain : MonoBehaviour
                 isRightL = 0;
                 timeL.GetComponent<Scrollbar>().size = 1f;
                 transform.GetComponent<AudioSource>().clip = clips[1];
-                transform.GetComponent<AudioSource>().Play();
+                if (Record.setScore[3] == 1)
+                {
+                    transform.GetComponent<AudioSource>().Play();
+                }
             }
         }
         else
@@ -525,7 +540,10 @@ public class MusicMain : MonoBehaviour
     public void arButtonR(int num)
     {
         transform.GetComponent<AudioSource>().clip = clips[0];
-        transform.GetComponent<AudioSource>().Play();
+        if (Record.setScore[3] == 1)
+        {
+            transform.GetComponent<AudioSource>().Play();
+        }
         arrowCountR += 1;
         arrowR[arrowCountR].GetComponent<SpriteRenderer>().color = new Color32(0, 150, 150, 255);
         if (arrowNumR[arrowCountR] == num)
@@ -539,7 +557,10 @@ public class MusicMain : MonoBehaviour
                 isRightR = 0;
                 timeR.GetComponent<Scrollbar>().size = 1f;
                 transform.GetComponent<AudioSource>().clip = clips[1];
-                transform.GetComponent<AudioSource>().Play();
+                if (Record.setScore[3] == 1)
+                {
+                    transform.GetComponent<AudioSource>().Play();
+                }
             }
         }
         else

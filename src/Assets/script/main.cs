@@ -55,6 +55,7 @@ public class birdMain : MonoBehaviour
     private float pillarPosition;
 
     private admob.Admob ad;
+    private Coroutine uiWait;
 
     // 设置重置地图的目标点坐标。
     private Vector3 outsideL;
@@ -216,7 +217,7 @@ public class birdMain : MonoBehaviour
             }
 
             // 根据手机点击的次数不同可以出现两个小鸟都上升的效果。
-            if (Input.touchCount == 1)
+            if (Input.touchCount == 1 && Time.timeScale > 0)
             {
                 // Record.setScore[6]代表左边小鸟，大于0代表左边小鸟活着，小于0代表死亡。
                 if (Record.setScore[6] > 0)
@@ -266,7 +267,7 @@ public class birdMain : MonoBehaviour
                 }
             }
 
-            if (Input.touchCount == 2)
+            if (Input.touchCount == 2 && Time.timeScale > 0)
             {
                 // 判断是左边一个触点还是右边一个触点，分不同的情况进行操作。
                 if (isLR == 0)
@@ -644,7 +645,10 @@ public class birdMain : MonoBehaviour
     // 按钮操作
     public void pillarButtons(int index)
     {
-        this.transform.GetComponent<AudioSource>().Play();  
+        if (Record.setScore[3] == 1)
+        {
+            this.transform.GetComponent<AudioSource>().Play();  
+        }
 
         switch (index) {
             case 1:
@@ -655,7 +659,11 @@ public class birdMain : MonoBehaviour
                 // 暂停音乐播放
                 backGround.GetComponent<AudioSource>().Pause();
                 // 等待0.5s
-                StartCoroutine(UIwait(2));
+                if (uiWait != null)
+                {
+                    StopCoroutine(uiWait);
+                }
+                uiWait = StartCoroutine(UIwait(2));
                 
             break;
             case 2:
@@ -669,7 +677,8 @@ public class birdMain : MonoBehaviour
                 // 界面动态效果
                 iTween.ScaleTo(setting, new Vector3(0.01f, 0.01f, 1), 0.5f);
                 // 等待0.5s
-                StartCoroutine(UIwait(1));
+                StopCoroutine(uiWait);
+                uiWait = StartCoroutine(UIwait(1));
             break;
             case 3:
                 // 重启游戏

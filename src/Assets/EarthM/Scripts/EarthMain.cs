@@ -26,6 +26,7 @@ public class EarthMain : MonoBehaviour
     private Vector3 wp2;
     private Vector2 touchPos2;
     private admob.Admob ad;
+    private Coroutine uiWait;
     private GameObject[] fireballsL;
     private GameObject[] fireballsR;
     public Camera mainCamera;
@@ -110,7 +111,7 @@ public class EarthMain : MonoBehaviour
             }
 
             //触摸判断
-            if (Input.touchCount == 1)
+            if (Input.touchCount == 1 && Time.timeScale > 0)
             {
                 wp = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
                 touchPos = new Vector2(wp.x, wp.y);
@@ -162,7 +163,7 @@ public class EarthMain : MonoBehaviour
                     isLockR = false;
                 }
             }
-            if (Input.touchCount == 2)
+            if (Input.touchCount == 2 && Time.timeScale > 0)
             {
                 if (isLR == 0)
                 {
@@ -544,14 +545,21 @@ public class EarthMain : MonoBehaviour
     //按钮方法
     public void pillarButtons(int index)
     {
-        gameObject.GetComponent<AudioSource>().Play();
+        if (Record.setScore[3] == 1)
+        {
+            gameObject.GetComponent<AudioSource>().Play();
+        }
         switch (index)
         {
             case 1:
                 setting.SetActive(true);
                 iTween.ScaleTo(setting, new Vector3(1, 1, 1), 0.5f);
                 backGroundL.GetComponent<AudioSource>().Pause();
-                StartCoroutine(UIwait(2));
+                if (uiWait != null)
+                {
+                    StopCoroutine(uiWait);
+                }
+                uiWait = StartCoroutine(UIwait(2));
                 break;
             case 2:
                 Time.timeScale = 1;
@@ -560,7 +568,10 @@ public class EarthMain : MonoBehaviour
                     backGroundL.GetComponent<AudioSource>().Play();
                 }
                 iTween.ScaleTo(setting, new Vector3(0.01f, 0.01f, 1), 0.5f);
-                StartCoroutine(UIwait(1));
+                StopCoroutine(uiWait);
+                uiWait = StartCoroutine(UIwait(1));
+                isLockL = false;
+                isLockR = false;
                 break;
             case 3:
                 Time.timeScale = 1;

@@ -24,6 +24,7 @@ public class PlaneMain : MonoBehaviour {
     private Vector3 wp2;
     private Vector2 touchPos2;
     private Admob ad;
+    private Coroutine uiWait;
     private float[] points = new float[5];
     public Camera mainCamera;
     public GameObject backGround;
@@ -108,7 +109,7 @@ public class PlaneMain : MonoBehaviour {
             else {
                 backGround.transform.position = outsideU;
             }
-            if (Input.touchCount == 1) {
+            if (Input.touchCount == 1 && Time.timeScale > 0) {
                 wp = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
                 touchPos = new Vector2(wp.x, wp.y);
                 if (!isLockL && !isLockR) {
@@ -181,7 +182,7 @@ public class PlaneMain : MonoBehaviour {
                     isLockR = false;
                 }
             }
-            if (Input.touchCount == 2) {
+            if (Input.touchCount == 2 && Time.timeScale > 0) {
                 if (isLR == 0) {
                     wp = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
                     touchPos = new Vector2(wp.x, wp.y);
@@ -320,13 +321,18 @@ public class PlaneMain : MonoBehaviour {
     }
 
     public void planeButtons(int index) {
-        GetComponent<AudioSource>().Play();
+        if (Record.setScore[3] == 1) {
+            GetComponent<AudioSource>().Play();
+        }
         switch (index) {
             case 1:
                 setting.SetActive(true);
                 iTween.ScaleTo(setting, new Vector3(1, 1, 1), 0.5f);
                 backGround.GetComponent<AudioSource>().Pause();
-                StartCoroutine(UIwait(2));
+                if (uiWait != null) {
+                    StopCoroutine(uiWait);
+                }
+                uiWait = StartCoroutine(UIwait(2));
                 break;
             case 2:
                 Time.timeScale = 1;
@@ -334,7 +340,10 @@ public class PlaneMain : MonoBehaviour {
                     backGround.GetComponent<AudioSource>().Play();
                 }
                 iTween.ScaleTo(setting, new Vector3(0.01f, 0.01f, 1), 0.5f);
-                StartCoroutine(UIwait(1));
+                StopCoroutine(uiWait);
+                uiWait = StartCoroutine(UIwait(1));
+                isLockL = false;
+                isLockR = false;
                 break;
             case 3:
                 Time.timeScale = 1;
