@@ -1,13 +1,11 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 public class PlaneL : MonoBehaviour {
 	private byte isFly=1;
 	private byte bulletNum=0;
 	public GameObject[] bulletsL;
 	private GameObject blast;
 	public GameObject[] pres=new GameObject[2];
-	private static Dictionary<string,int> t;
 	void Start() {
 		pres[0].transform.localScale=new Vector3(Record.screenSize[5],Record.screenSize[5],1);
 		pres[1].transform.localScale=new Vector3(Record.screenSize[5],Record.screenSize[5],1);

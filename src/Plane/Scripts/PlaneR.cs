@@ -10,8 +10,6 @@ public class PlaneR : MonoBehaviour {
     public GameObject[] pres=new GameObject[2];
     private GameObject blast;
 
-    private static Dictionary<string,int>switchMap;
-
     // Use this for initialization
     void Start () {
         pres[0].transform.localScale = new Vector3(Record.screenSize[5], Record.screenSize[5], 1);
