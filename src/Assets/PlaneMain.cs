@@ -267,7 +267,7 @@ public class PlaneMain : MonoBehaviour {
             scoreR.GetComponent<Text>().text = Record.setScore[5].ToString();
             if (Record.setScore[6] < 0) {
                 for (byte em = 0; em < isFinishL; em++) {
-                    enemysL[em].gameObject.SetActive(false);
+                    enemysL[em].SetActive(false);
                     enemysL[em].transform.position = new Vector3(0, Record.screenSize[2] + 1.5f, 0);
                 }
             }
@@ -470,10 +470,10 @@ public class PlaneMain : MonoBehaviour {
             if (isFinishL < enemysL.Length) {
                 if (Record.setScore[9] == 1) {
                     enemyPosition = Random.Range(points[2], points[3]);
-                    enemysL[indexL] = Instantiate(planesPre[indexL % 4], new Vector3(enemyPosition, Record.screenSize[2] + Record.screenSize[5], 0), transform.rotation)as GameObject;
+                    enemysL[indexL] = Instantiate(planesPre[indexL % 4], new Vector3(enemyPosition, Record.screenSize[2] + Record.screenSize[5], 0), transform.rotation);
                 } else {
                     enemyPosition = Random.Range(points[2], points[3]);
-                    enemysL[indexL] = Instantiate(planesPre[indexL % 4], new Vector3(enemyPosition, -Record.screenSize[2] - Record.screenSize[5], 0), transform.rotation)as GameObject;
+                    enemysL[indexL] = Instantiate(planesPre[indexL % 4], new Vector3(enemyPosition, -Record.screenSize[2] - Record.screenSize[5], 0), transform.rotation);
                     enemysL[indexL].transform.rotation = Quaternion.Euler(0, 0, 180);
                 }
                 isFinishL++;
@@ -530,7 +530,7 @@ public class PlaneMain : MonoBehaviour {
                 if (isFinishR < enemysR.Length) {
 
                     enemyPosition = Random.Range(-points[3], -points[2]);
-                    enemysR[indexR] = Instantiate(planesPre[indexR % 4], new Vector3(enemyPosition, Record.screenSize[2] + Record.screenSize[5], 0), transform.rotation)as GameObject;
+                    enemysR[indexR] = Instantiate(planesPre[indexR % 4], new Vector3(enemyPosition, Record.screenSize[2] + Record.screenSize[5], 0), transform.rotation);
                     isFinishR++;
                     switch (indexR % 4) {
                         case 0:

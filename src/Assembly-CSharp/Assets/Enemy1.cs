@@ -29,7 +29,7 @@ public class Enemy1 : MonoBehaviour
         bullets = new GameObject[5];
         for (byte a = 0; a < bullets.Length; a++)
         {
-            bullets[a] = Instantiate(pres[0], transform.transform.Find("enemyShoot").transform.position, transform.rotation);
+            bullets[a] = Instantiate(pres[0], transform.Find("enemyShoot").transform.position, transform.rotation);
             if (isLeftRight == 0)
             {
                 bullets[a].name = "enemyBulletL";
@@ -116,11 +116,11 @@ public class Enemy1 : MonoBehaviour
             gameObject.SetActive(false);
             if (Record.setScore[9] == 1)
             {
-                transform.position = new Vector3(0, Record.screenSize[2] + 1, 0); ;
+                transform.position = new Vector3(0, Record.screenSize[2] + 1, 0);
             }
             else
             {
-                transform.position = new Vector3(0, -Record.screenSize[2] - 1, 0); ;
+                transform.position = new Vector3(0, -Record.screenSize[2] - 1, 0);
             }
             other.gameObject.SetActive(false);
             other.transform.position = new Vector3(0, Record.screenSize[2] + Record.screenSize[5], 0);

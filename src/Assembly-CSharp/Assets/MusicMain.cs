@@ -230,7 +230,7 @@ public class MusicMain : MonoBehaviour
                     }
                     else
                     {
-                        end.transform.Find("Text").GetComponent<Text>().text = "平  局"; ;
+                        end.transform.Find("Text").GetComponent<Text>().text = "平  局";
                     }
                     end.transform.Find("high").GetComponent<Text>().text = Record.setScore[5].ToString();
                 }

@@ -347,7 +347,7 @@ public class birdMain : MonoBehaviour
             {
                 for (byte i = 0; i < isFinishL; i++)
                 {
-                    pillarsL[i].gameObject.SetActive(false);
+                    pillarsL[i].SetActive(false);
                 }
             }
 

@@ -259,7 +259,7 @@ public class EarthMain : MonoBehaviour
                 for (byte i = 0; i < isFinishL; i++)
                 {
                     //左侧小球消失
-                    fireballsL[i].gameObject.SetActive(false);
+                    fireballsL[i].SetActive(false);
                 }
             }
             //右侧没死
@@ -418,7 +418,7 @@ public class EarthMain : MonoBehaviour
                             fireballsL[indexL] = Instantiate(prefs, new Vector3(-points[5], fireballPosition, 0), Quaternion.Euler(new Vector3(0, 0, Mathf.Atan2(fireballPosition - earthL.transform.position.y, -points[5] - earthL.transform.position.x) * Mathf.Rad2Deg)));
                             break;
                     }
-                    isFinishL = (byte)(isFinishL + 1);
+                    isFinishL++;
                     fireballsL[indexL].name = "ballL";
                     fireballsL[indexL].GetComponent<Fireball>().IsMove = 1;
                     if (Record.setScore[3] == 1)
@@ -454,7 +454,7 @@ public class EarthMain : MonoBehaviour
                         fireballsL[indexL].GetComponent<AudioSource>().Play();
                     }
                 }
-                indexL = (byte)(indexL + 1);
+                indexL++;
                 if (indexL == fireballsL.Length)
                 {
                     indexL = 0;
@@ -481,7 +481,7 @@ public class EarthMain : MonoBehaviour
                             fireballsR[indexR] = Instantiate(prefs, new Vector3(points[5], fireballPosition, 0), Quaternion.Euler(new Vector3(0, 0, Mathf.Atan2(fireballPosition - earthR.transform.position.y, points[5] - earthR.transform.position.x) * Mathf.Rad2Deg)));
                             break;
                     }
-                    isFinishR = (byte)(isFinishR + 1);
+                    isFinishR++;
                     fireballsR[indexR].name = "ballR";
                     fireballsR[indexR].GetComponent<Fireball>().IsMove = 1;
                     if (Record.setScore[3] == 1)
@@ -517,7 +517,7 @@ public class EarthMain : MonoBehaviour
                         fireballsR[indexR].GetComponent<AudioSource>().Play();
                     }
                 }
-                indexR = (byte)(indexR + 1);
+                indexR++;
                 if (indexR == fireballsR.Length)
                 {
                     indexR = 0;
