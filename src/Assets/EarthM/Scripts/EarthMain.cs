@@ -72,7 +72,7 @@ public class EarthMain : MonoBehaviour
         points[5] = Record.screenSize[3] + 1.5f * Record.screenSize[5];
 
         mainCamera.orthographicSize = Record.screenSize[2];
-        backGroundL.transform.localScale = new Vector3(Record.screenSize[0] / 1280f, Record.screenSize[1] / 720f);
+        backGroundL.transform.localScale = new Vector3(Record.screenSize[4], Record.screenSize[5]);
         backGroundR.transform.localScale = backGroundL.transform.localScale;
         backGroundL.transform.position = new Vector3(-Record.screenSize[0] * 0.0025f, 0, 0);
         backGroundR.transform.position = new Vector3(Record.screenSize[0] * 0.0025f, 0, 0);
